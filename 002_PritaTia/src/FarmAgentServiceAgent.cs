@@ -6,7 +6,6 @@ using ComInterfaces;
 using FarmAgent;
 using FarmAgentConnection;
 using Lanrarex.Ixvario.PDBServer.BusinessEntities;
-using Lanrarex.Ixvario.HODServer.BusinessEntities;
 using System.Xml;
 using Belikov.GenuineChannels;
 using Belikov.GenuineChannels.TransportContext;

@@ -5,7 +5,6 @@ using FarmAgentConnection;
 using ComInterfaces;
 using Belikov.GenuineChannels;
 using Lanrarex.Ixvario.PDBServer.BusinessEntities;
-using Lanrarex.Ixvario.HODServer.BusinessEntities;
 using PritaTia.Interface;
 using PritaTia.Converter;
 

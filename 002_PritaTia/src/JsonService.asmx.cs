@@ -6,7 +6,6 @@ using FarmAgentConnection;
 using ComInterfaces;
 using Belikov.GenuineChannels;
 using Lanrarex.Ixvario.PDBServer.BusinessEntities;
-using Lanrarex.Ixvario.HODServer.BusinessEntities;
 using PritaTia.Converter;
 using PritaTia.Interface;
 using Newtonsoft.Json;
