@@ -20,5 +20,23 @@ namespace PritaTia
         public IxvarioService ()
         {
         }
+
+        [WebMethod]
+        public string GetFarmList()
+        {
+            return FarmAgentServiceAgent.Instance.GetFarmList();
+        }
+
+        [WebMethod]
+        public string GetPenData(int farmId)
+        {
+            return FarmAgentServiceAgent.Instance.GetPenData(farmId);
+        }
+
+        [WebMethod]
+        public string UpdateWithPens(int farmId, string penXmlString)
+        {
+            return FarmAgentServiceAgent.Instance.UpdateWithPens(farmId, penXmlString);
+        }
     }
 }
