@@ -1,10 +1,6 @@
 // Part of the stand-in farm servers: the farm agent, which reports the PDB servers of the data file.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Tcp;
 using FarmAgent;
 using FarmAgentConnection;
 
@@ -33,22 +29,6 @@ namespace StandInServers
 				}
 			}
 			_pdbServers = pdbServers.ToArray();
-		}
-
-		/// <summary>Listens on 127.0.0.1:port with the agent at the URI that the connector asks.</summary>
-		public static void Serve(FarmData data, int port)
-		{
-			ChannelServices.RegisterChannel(new TcpServerChannel(TcpProperties("127.0.0.1", port), null), false);
-			RemotingServices.Marshal(new FarmAgentService(data), FarmAgentConnector.AgentUri, typeof(IFarmAgent));
-		}
-
-		public static IDictionary TcpProperties(string ip, int port)
-		{
-			Hashtable properties = new Hashtable();
-			properties["name"] = "tcp" + port;
-			properties["port"] = port;
-			properties["bindTo"] = ip;
-			return properties;
 		}
 
 		public PDBServer[] getPDBServers()

@@ -4,9 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Tcp;
 using ComInterfaces;
 using Lanrarex.Ixvario.PDBServer.BusinessEntities;
 
@@ -115,8 +112,7 @@ namespace StandInServers
 
 		public void Serve(FarmData.ProcessController processController)
 		{
-			ChannelServices.RegisterChannel(new TcpServerChannel(FarmAgentService.TcpProperties(processController.Ip, processController.Port), null), false);
-			RemotingServices.Marshal(new PdbServer(processController), PdbServer.ObjectUri, typeof(IGuiServiceInterface));
+			Program.Listen(processController.Ip, processController.Port, new PdbServer(processController), PdbServer.ObjectUri, typeof(IGuiServiceInterface));
 		}
 	}
 }
