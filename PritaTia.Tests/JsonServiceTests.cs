@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Web;
 using Newtonsoft.Json;
 using PritaTia.Wrapper;
 using Xunit;
@@ -19,7 +20,7 @@ namespace PritaTia.Tests
 
 		private int updatePen(string penJson, string password)
 		{
-			string json = StandInFixture.CallWebMethod(() => _service.UpdatePen(penJson, "manager", password));
+			string json = StandInFixture.CallWebMethod(() => _service.UpdatePen(penJson, "manager", password), "POST");
 			return JsonConvert.DeserializeObject<OperationResultWrapper>(json).OperationStatus;
 		}
 
@@ -63,6 +64,17 @@ namespace PritaTia.Tests
 
 			pen.Id = 999;
 			Assert.Equal(0, updatePen(JsonConvert.SerializeObject(pen), "south"));
+		}
+
+		[Fact]
+		public void UpdatePenRefusesAGetSoThatNoLoginTravelsInTheQueryString()
+		{
+			PenWrapper pen = getPens(2, 1).Single(p => p.Id == 303);
+			pen.Name = "Pen 303 sent by GET";
+
+			Assert.Equal("", StandInFixture.CallWebMethod(() => _service.UpdatePen(JsonConvert.SerializeObject(pen), "manager", "south")));
+			Assert.Equal(405, HttpContext.Current.Response.StatusCode);
+			Assert.Equal("Pen 303", getPens(2, 1).Single(p => p.Id == 303).Name);
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Web;
+using System.Web.Hosting;
 using Xunit;
 
 namespace PritaTia.Tests
@@ -41,14 +42,30 @@ namespace PritaTia.Tests
 			_process.WaitForExit();
 		}
 
-		/// <summary>Calls a web method as the host does and gives what it wrote to the response.</summary>
-		public static string CallWebMethod(Action call)
+		/// <summary>Calls a web method as the host does for a request with the given method and gives what it wrote to the response.</summary>
+		public static string CallWebMethod(Action call, string httpMethod = "GET")
 		{
 			StringWriter writer = new StringWriter();
-			HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(writer));
+			HttpContext.Current = new HttpContext(new WorkerRequest(httpMethod, writer));
 			call();
 			HttpContext.Current.Response.Flush();
 			return writer.ToString();
+		}
+
+		private class WorkerRequest : SimpleWorkerRequest
+		{
+			private readonly string _httpMethod;
+
+			public WorkerRequest(string httpMethod, TextWriter output)
+				: base("/", AppDomain.CurrentDomain.BaseDirectory, "", "", output)
+			{
+				_httpMethod = httpMethod;
+			}
+
+			public override string GetHttpVerbName()
+			{
+				return _httpMethod;
+			}
 		}
 	}
 

@@ -35,10 +35,16 @@ namespace PritaTia
             System.Web.HttpContext.Current.Response.Write(jsonPens);
         }
 
-        [System.Web.Script.Services.ScriptMethod(UseHttpGet = true, ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
+        [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         [WebMethod]
         public void UpdatePen(String penJson, String username, String password)
         {
+            if (System.Web.HttpContext.Current.Request.HttpMethod != "POST")
+            {
+                System.Web.HttpContext.Current.Response.StatusCode = 405;
+                System.Web.HttpContext.Current.Response.AppendHeader("Allow", "POST");
+                return;
+            }
             PenWrapper penWrapper =
                 (PenWrapper) JsonConvert.DeserializeObject(penJson, typeof (PenWrapper));
             Pen pen = PdbServerInterface.Instance.GetPen(penWrapper.FarmId, penWrapper.ProcessControllerId, penWrapper.Id);
