@@ -162,7 +162,7 @@ namespace PritaTia
                         sb.Append("<DistributionQuantityKg>" + pen.DistributionQuantityKg + "</DistributionQuantityKg>");
                         sb.Append("<PercentOfMaxDailyQuantity>" + pen.PercentOfMaxDailyQuantity + "</PercentOfMaxDailyQuantity>");
                         sb.Append("<PenDays>" + pen.PenDays + "</PenDays>");
-                        if (pen.Section_Id > 0 && sectionList.List.Count > 0)
+                        if (pen.Section_Id > 0 && sectionList.List.Any(section => section.Id == pen.Section_Id))
                         {
                             foreach (Section section in sectionList.List)
                             {
