@@ -5,8 +5,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 nohup mono stubs/StandInServers/bin/Debug/net48/StandInServers.exe > /tmp/pritatia-standin.log 2>&1 &
-nohup fastcgi-mono-server4 --applications=/:"$PWD/002_PritaTia" --socket=tcp:127.0.0.1:9000 > /tmp/pritatia-fastcgi.log 2>&1 &
-nginx -p "$PWD/002_PritaTia/" -c nginx.conf
+nohup fastcgi-mono-server4 --applications=/:"$PWD/PritaTia" --socket=tcp:127.0.0.1:9000 > /tmp/pritatia-fastcgi.log 2>&1 &
+nginx -p "$PWD/PritaTia/" -c nginx.conf
 for attempt in $(seq 1 30); do
     grep -q ready /tmp/pritatia-standin.log && break
     sleep 1
