@@ -48,7 +48,7 @@ namespace PritaTia
 
                 return serverInterface;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
                 return null;
@@ -70,7 +70,7 @@ namespace PritaTia
                             ITransportContext transportContext;
                             GenuineUtility.FetchChannelUriFromMbr((MarshalByRefObject)pdbInt, out channelUri, out transportContext);
                         }
-                        catch (Exception ex2)
+                        catch (Exception)
                         {
 
                         }
@@ -80,7 +80,7 @@ namespace PritaTia
                 }
                 return null;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
             }
@@ -198,7 +198,7 @@ namespace PritaTia
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(penXmlString);
-            bool ok = false;
+            bool failed = false;
             Dictionary<int, PenList> nodeDic = new Dictionary<int, PenList>();
             foreach (XmlNode node in doc.DocumentElement.ChildNodes)
             {
@@ -229,14 +229,14 @@ namespace PritaTia
                             }
                             nodeDic[nodeId].List.Add(pen);
                         }
-                        catch (Exception e)
+                        catch (Exception)
                         {
-                            ok = true;
+                            failed = true;
                         }
                     }
                 }
             }
-            if (ok)
+            if (failed)
             {
                 return "Pens had wrong format or was not present";
             }
@@ -269,14 +269,14 @@ namespace PritaTia
                                 throw new Exception("Update failed!");
                             }
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            ok = true;
+                            failed = true;
                             updateFailed = updateFailed + pen.Id + ";";
                         }
                     }
                 }
-                if (ok)
+                if (failed)
                 {
                     return updateFailed;
                 }
