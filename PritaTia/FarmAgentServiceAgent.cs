@@ -86,7 +86,7 @@ namespace PritaTia
             }
         }
 
-        private IGuiServiceInterface GetPDBInterface(int farmId, int pcid)
+        private IGuiServiceInterface GetPdbServiceInterface(int farmId, int pcid)
         {
             ConnectToFarmAgent();
             Hashtable pdbs = FarmAgentConnector.Instance.getPDBsWithFarmId(farmId);
@@ -246,7 +246,7 @@ namespace PritaTia
                 foreach (int nodeId in nodeDic.Keys)
                 {
                     PenList penList = nodeDic[nodeId];
-                    IGuiServiceInterface guiIf = GetPDBInterface(farmId, nodeId);
+                    IGuiServiceInterface guiIf = GetPdbServiceInterface(farmId, nodeId);
                     foreach (Pen pen in penList.List)
                     {
                         try

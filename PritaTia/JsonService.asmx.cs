@@ -87,9 +87,9 @@ namespace PritaTia
             }
 
 
-            String jsonPen = JsonConvert.SerializeObject(operationResult);
+            String jsonResult = JsonConvert.SerializeObject(operationResult);
 
-            System.Web.HttpContext.Current.Response.Write(jsonPen);
+            System.Web.HttpContext.Current.Response.Write(jsonResult);
         }
 
     }

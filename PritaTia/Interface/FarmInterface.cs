@@ -92,11 +92,11 @@ public class FarmInterface
 				{
 					try
 					{
-						string url;
-						Belikov.GenuineChannels.TransportContext.ITransportContext itc;
+						string channelUri;
+						Belikov.GenuineChannels.TransportContext.ITransportContext transportContext;
 						// The fetched channel URI and context are not used; any failure here is
 						// ignored and the server is still returned.
-						Belikov.GenuineChannels.GenuineUtility.FetchChannelUriFromMbr((MarshalByRefObject)(object)server, out url, out itc);
+						Belikov.GenuineChannels.GenuineUtility.FetchChannelUriFromMbr((MarshalByRefObject)server, out channelUri, out transportContext);
 					}
 					catch (Exception)
 					{
@@ -136,16 +136,16 @@ public class FarmInterface
 			}
             
 			// get the farm
-			var farm2 = farms.Find(f => f.Id == pdb.FarmId);
+			var pdbFarm = farms.Find(f => f.Id == pdb.FarmId);
 			ProcessControllerWrapper pc = new ProcessControllerWrapper();
 			pc.Id = pdb.Id;
 			pc.Name = pdb.PcName;
 			pc.FarmId = pdb.FarmId;
 			pc.Mixtures = MixesConverter.Instance.GetMixtureWrappers(PdbServerInterface.Instance.GetMixes(pc.FarmId, pc.Id), pc.FarmId, pc.Id);
 			pc.Curves = CurveConverter.Instance.GetCurveWrappers(PdbServerInterface.Instance.GetCurves(pc.FarmId ,pc.Id), pc.FarmId, pc.Id);
-			farm2.ProcessControllers.Add(pc);
+			pdbFarm.ProcessControllers.Add(pc);
 			// The list is re-sorted after every add, keeping controllers ordered by Id.
-			farm2.ProcessControllers = farm2.ProcessControllers.OrderBy(p => p.Id).ToList();			
+			pdbFarm.ProcessControllers = pdbFarm.ProcessControllers.OrderBy(p => p.Id).ToList();			
 		}
 
 		// order the lists by id
