@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Lanrarex.Ixvario.PDBServer.BusinessEntities;
 using ComInterfaces;
 using FarmAgentConnection;
@@ -25,7 +24,7 @@ namespace PritaTia.Interface
 
                 if (result.Succeed)
                 {
-                    pens.AddRange(((PenList)result.EntityObject).List.Cast<Pen>());
+                    pens.AddRange(((PenList)result.EntityObject).List);
                 }
             }
             return pens;
@@ -41,7 +40,7 @@ namespace PritaTia.Interface
 
                 if (result.Succeed)
                 {
-                    curves.AddRange(((CurveList)result.EntityObject).List.Cast<Curve>());
+                    curves.AddRange(((CurveList)result.EntityObject).List);
                 }
             }
             return curves;
@@ -57,7 +56,7 @@ namespace PritaTia.Interface
                 
                 if (result.Succeed)
                 {
-                    mixes.AddRange(((MixesList)result.EntityObject).List.Cast<Mixes>());
+                    mixes.AddRange(((MixesList)result.EntityObject).List);
                 }
             }
             return mixes;
