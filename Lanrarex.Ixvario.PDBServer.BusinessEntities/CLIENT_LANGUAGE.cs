@@ -1171,10 +1171,10 @@ namespace Lanrarex.Ixvario.PDBServer.BusinessEntities{
 		MBTEXT_CONFIRM_COMPONENT_DEACTIVATION,
 		PIPE_PreSafetyMargin,
 		PIPE_PostSafetyMargin,
+		PROGRAMLINETYPE_CHECK_IN,
 		/// <summary>
 		/// The last member has the highest number. New keys go after it.
 		/// </summary>
-		PROGRAMLINETYPE_CHECK_IN,
 		PROGRAMLINE_ACTIVITY_TEXT_CHECK_IN,
 	}
 }
